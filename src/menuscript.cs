@@ -149,7 +149,7 @@ public class menuscript : MonoBehaviour
 	
 	public void PlayButton()
 	{
-		showLoading();
+		StartCoroutine (showLoading ());
 		Application.LoadLevel ("LevelSelection");
 	}
 	public void ShareButton()
