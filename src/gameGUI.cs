@@ -262,7 +262,8 @@ public class gameGUI : MonoBehaviour
 	}
 
 	public void GWnextLevelScale() {
-
+		LTDescr nextLevelButton = LeanTween.scale(nextlevel, new Vector3(1f,1f,1f), 0.5f);
+		nextLevelButton.setOnComplete (GameWinMenu).setEase (LeanTweenType.easeOutQuad);
 	}
 
 	public void GWrestartScale() {
