@@ -8,9 +8,6 @@ public class GameTests
 	static string[] Texts(string output, string name) =>
 		Regex.Matches(output, $"^{name} .* text=\"(.*)\"", RegexOptions.Multiline).Select(m => m.Groups[1].Value).ToArray();
 
-	static float[] Track(string output, string name, string field, int axis) =>
-		Host.Values(output, name, field).Select(v => v[axis]).ToArray();
-
 	[Fact]
 	public void FirstLevelIsSetUp()
 	{
@@ -61,10 +58,10 @@ public class GameTests
 		Assert.Single(Regex.Matches(output, "Winer\\.\\.\\.\\.\n"));
 		Assert.Contains("[level] Level 1 completed\n", output);
 		Assert.Equal(new[] { "01:01", "01:01", "01:01" }, Texts(output, "Time"));
-		Assert.Equal(new[] { -960f, -960f, -960f }, Track(output, "GameWinDB", "pos", 1));
-		Assert.Equal(new[] { 1f, 1f, 1f }, Track(output, "Restart", "scale", 0));
+		Assert.Equal(new[] { -960f, -960f, -960f }, Host.Track(output, "GameWinDB", "pos", 1));
+		Assert.Equal(new[] { 1f, 1f, 1f }, Host.Track(output, "Restart", "scale"));
 		// NextLevel blinks: grown, back, grown again.
-		Assert.Equal(new[] { 1.2f, 1f, 1.2f }, Track(output, "NextLevel", "scale", 0));
+		Assert.Equal(new[] { 1.2f, 1f, 1.2f }, Host.Track(output, "NextLevel", "scale"));
 		Assert.DoesNotContain("\nMainMenu pos=", output);
 	}
 
@@ -75,12 +72,12 @@ public class GameTests
 	{
 		string output = Host.Run($"select Level 1\nscore {score}\nwait 64.04\nshow\nwait 0.5\nshow\nwait 10\nshow\n");
 		Assert.Contains($"game loser\n[ads] AdMob interstitial\n percentaage value{percent}\n", output);
-		Assert.Equal(new[] { -960f, -960f, -960f }, Track(output, panel, "pos", 1));
-		Assert.Equal(new[] { 960f, 960f, 960f }, Track(output, otherPanel, "pos", 1));
+		Assert.Equal(new[] { -960f, -960f, -960f }, Host.Track(output, panel, "pos", 1));
+		Assert.Equal(new[] { 960f, 960f, 960f }, Host.Track(output, otherPanel, "pos", 1));
 		Assert.DoesNotContain("\nPausedButton pos=", output);
 		// Restart and MainMenu blink to 1.5 and back, then stop.
-		Assert.Equal(new[] { 1f, 1.5f, 1f }, Track(output, "Restart", "scale", 0));
-		Assert.Equal(new[] { 1f, 1.5f, 1f }, Track(output, "MainMenu", "scale", 0));
+		Assert.Equal(new[] { 1f, 1.5f, 1f }, Host.Track(output, "Restart", "scale"));
+		Assert.Equal(new[] { 1f, 1.5f, 1f }, Host.Track(output, "MainMenu", "scale"));
 	}
 
 	[Fact]
@@ -88,10 +85,10 @@ public class GameTests
 	{
 		string output = Host.Run("select Level 1\nwait 1\nclick PausedButton\nwait 2.02\nshow\nwait 3\nshow\nclick Resume\nwait 2.02\nshow\n");
 		Assert.Contains("PauseBtn\n[ads] Heyzap interstitial\n[ads] AdMob interstitial\n", output);
-		Assert.Equal(new[] { -960f, -960f, 960f }, Track(output, "PauseDB", "pos", 1));
+		Assert.Equal(new[] { -960f, -960f, 960f }, Host.Track(output, "PauseDB", "pos", 1));
 		Assert.Equal(new[] { "01:01", "01:01", "00:59" }, Texts(output, "Time"));
 		foreach (var button in new[] { "Resume", "Restart", "MainMenu" })
-			Assert.Equal(2, Host.Values(output, button, "pos").Length);
+			Assert.Equal(2, Host.Track(output, button, "pos").Length);
 	}
 
 	[Theory]

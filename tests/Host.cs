@@ -28,9 +28,9 @@ static class Host
 		return output;
 	}
 
-	/// <summary>The numbers after field= on each line `show` printed for the object, in order.</summary>
-	public static float[][] Values(string output, string name, string field) =>
+	/// <summary>On each line `show` printed for the object, in order: the number at axis of field=.</summary>
+	public static float[] Track(string output, string name, string field, int axis = 0) =>
 		Regex.Matches(output, $"^{name} .*?{field}=\\(?([-\\d., ]+)", RegexOptions.Multiline)
-			.Select(m => m.Groups[1].Value.Split(", ").Select(v => float.Parse(v, CultureInfo.InvariantCulture)).ToArray())
+			.Select(m => float.Parse(m.Groups[1].Value.Split(", ")[axis], CultureInfo.InvariantCulture))
 			.ToArray();
 }

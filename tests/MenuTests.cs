@@ -20,17 +20,16 @@ public class MenuTests
 		// Tweens start on the second frame, so each leg ends 0.02 s late: shows at 0.52, 1.02,
 		// 3.02, 4.02, 6.02, 8.02 and 9.02 s.
 		string output = Host.Run("wait 0.52\nshow\nwait 0.5\nshow\nwait 2\nshow\nwait 1\nshow\nwait 2\nshow\nwait 2\nshow\nwait 1\nshow\n");
-		float[] Track(string name, string field, int axis) => Host.Values(output, name, field).Select(v => v[axis]).ToArray();
 		// Summed float frame times may end a long leg a frame late.
 		void Near(float[] expected, IEnumerable<float> actual) =>
 			Assert.Equal(expected, actual, (a, b) => Math.Abs(a - b) < 0.025f);
 
-		Near(new[] { 20f, -20f }, Track("Play", "angle", 0).Take(2));
+		Near(new[] { 20f, -20f }, Host.Track(output, "Play", "angle").Take(2));
 		foreach (var button in new[] { "Share", "More", "Rate" })
-			Near(new[] { 1.03f, 1f }, Track(button, "scale", 0).Take(2));
-		Near(new[] { 96f, 0f, 96f }, Track("Mountain1", "pos", 2).Where((z, show) => show == 2 || show == 4 || show == 6));
-		Near(new[] { 76.8f, 0f }, Track("Mountain2", "pos", 2).Where((z, show) => show == 2 || show == 4));
-		Near(new[] { 57.6f, 0f }, Track("Mountain3", "pos", 2).Where((z, show) => show == 3 || show == 5));
+			Near(new[] { 1.03f, 1f }, Host.Track(output, button, "scale").Take(2));
+		Near(new[] { 96f, 0f, 96f }, Host.Track(output, "Mountain1", "pos", 2).Where((z, show) => show == 2 || show == 4 || show == 6));
+		Near(new[] { 76.8f, 0f }, Host.Track(output, "Mountain2", "pos", 2).Where((z, show) => show == 2 || show == 4));
+		Near(new[] { 57.6f, 0f }, Host.Track(output, "Mountain3", "pos", 2).Where((z, show) => show == 3 || show == 5));
 	}
 
 	[Fact]
