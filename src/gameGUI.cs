@@ -99,7 +99,7 @@ public class gameGUI : MonoBehaviour
 		nextlevel.GetComponent<RectTransform>().anchoredPosition = new Vector2  ( Screen.width *0.2f, Screen.height *-0.2f);
 		nextlevel.GetComponent<RectTransform>().sizeDelta = new Vector2  (Screen.width *0.2f, Screen.height *0.1f);
 		
-		restart.GetComponent<RectTransform>().anchoredPosition = new Vector2  ( Screen.height*-0.1f, Screen.height *-0.2f);
+		restart.GetComponent<RectTransform>().anchoredPosition = new Vector2  ( Screen.width*-0.1f, Screen.height *-0.2f);
 		restart.GetComponent<RectTransform>().sizeDelta = new Vector2  (Screen.width *0.2f, Screen.height *0.1f);
 		
 		mainmenu.GetComponent<RectTransform>().anchoredPosition = new Vector2  ( Screen.width *0.14f, Screen.height *-0.2f);
@@ -141,8 +141,8 @@ public class gameGUI : MonoBehaviour
 		if (TotalTime > 0 && !isPause && !gameover && !WinCheck)
 		{
 			TotalTime -= Time.deltaTime;
-			// Example: TotalTime 125.3 gives minutes 2 and seconds 5.3, shown as "02:05".
-			displaySeconds = (TotalTime % 60);
+			// Example: TotalTime 125.3 gives minutes 2 and seconds 5, shown as "02:05".
+			displaySeconds = (int)(TotalTime % 60);
 			displayMinutes = (int)(TotalTime / 60f);
 		}
 		else if (TotalTime <= 0 && !gameCheck)

@@ -13,7 +13,7 @@ public class GameTests
 	{
 		string output = Host.Run("select Level 1\nwait 0.02\nshow\n");
 		Assert.Contains("[load] Game\n[ads] banner hidden\n[ads] AdMob interstitial\n", output);
-		Assert.Contains("text=\"01:02\" font=90", output);
+		Assert.Contains("text=\"01:01\" font=90", output);
 		Assert.Contains("text=\"Target: 500\" font=49", output);
 		Assert.Contains("text=\"Level:1\" font=49", output);
 		Assert.Contains("\nPausedButton pos=", output);
@@ -37,7 +37,7 @@ public class GameTests
 		var levels = new[] { 5, 6, 10, 11, 12, 15, 16, 20, 21, 25, 26, 30 };
 		string output = Host.Run(string.Concat(levels.Select(l => $"pref CurrLevel {l}\nload Game\nwait 0.02\nshow\n")));
 		Assert.Equal(levels.Select(l => $"Target: {(l - 1) * 430 + 500}"), Texts(output, "TargetScore"));
-		Assert.Equal(new[] { "04:37", "04:25", "07:17", "06:40", "07:15", "09:03", "07:43", "09:38", "08:25", "10:01", "08:55", "10:17" },
+		Assert.Equal(new[] { "04:36", "04:24", "07:16", "06:39", "07:14", "09:02", "07:42", "09:37", "08:24", "10:00", "08:54", "10:16" },
 			Texts(output, "Time"));
 	}
 
@@ -46,7 +46,7 @@ public class GameTests
 	{
 		string output = Host.Run("select Level 1\nwait 10.3\nshow\nwait 55\nshow\nwait 5\nshow\n");
 		var clock = Texts(output, "Time");
-		Assert.Equal("00:52", clock[0]);
+		Assert.Equal("00:51", clock[0]);
 		Assert.Contains("game loser", output);
 		Assert.Equal(clock[1], clock[2]);
 	}
@@ -57,7 +57,7 @@ public class GameTests
 		string output = Host.Run("select Level 1\nwait 1\nscore 500\nwait 2.54\nshow\nwait 0.5\nshow\nwait 0.5\nshow\n");
 		Assert.Single(Regex.Matches(output, "Winer\\.\\.\\.\\.\n"));
 		Assert.Contains("[level] Level 1 completed\n", output);
-		Assert.Equal(new[] { "01:01", "01:01", "01:01" }, Texts(output, "Time"));
+		Assert.Equal(new[] { "01:00", "01:00", "01:00" }, Texts(output, "Time"));
 		Assert.Equal(new[] { -960f, -960f, -960f }, Host.Track(output, "GameWinDB", "pos", 1));
 		Assert.Equal(new[] { 1f, 1f, 1f }, Host.Track(output, "Restart", "scale"));
 		// NextLevel blinks: grown, back, grown again.
@@ -86,7 +86,7 @@ public class GameTests
 		string output = Host.Run("select Level 1\nwait 1\nclick PausedButton\nwait 2.02\nshow\nwait 3\nshow\nclick Resume\nwait 2.02\nshow\n");
 		Assert.Contains("PauseBtn\n[ads] Heyzap interstitial\n[ads] AdMob interstitial\n", output);
 		Assert.Equal(new[] { -960f, -960f, 960f }, Host.Track(output, "PauseDB", "pos", 1));
-		Assert.Equal(new[] { "01:01", "01:01", "00:59" }, Texts(output, "Time"));
+		Assert.Equal(new[] { "01:00", "01:00", "00:58" }, Texts(output, "Time"));
 		foreach (var button in new[] { "Resume", "Restart", "MainMenu" })
 			Assert.Equal(2, Host.Track(output, button, "pos").Length);
 	}
@@ -106,7 +106,7 @@ public class GameTests
 		Assert.StartsWith(scene + "\n", shows[2]);
 		if (scene != "Game") return;
 		// A fresh level: full clock, and the new board's score of 0 wins nothing.
-		Assert.Contains("text=\"01:02\"", shows[2]);
+		Assert.Contains("text=\"01:01\"", shows[2]);
 		Assert.DoesNotContain("Winer", shows[2]);
 	}
 
