@@ -133,8 +133,8 @@ public class gameGUI : MonoBehaviour
 			gameWin=true;
 			MadLevelManager.MadLevelProfile.SetCompleted(MadLevelManager.MadLevel.currentLevelName,true);
 			// After a 1 s delay the panel moves for 1 s, then the win buttons appear.
-			LTDescr delayedMove0 = LeanTween.move(GameWinDB, new Vector3(0,-Screen.height/2,0), 1f).setDelay(1);
-			delayedMove0.setOnComplete(GWButtonEnable).setEase(LeanTweenType.easeOutQuad);
+			LTDescr delayedMove = LeanTween.move(GameWinDB, new Vector3(0,-Screen.height/2,0), 1f).setDelay(1);
+			delayedMove.setOnComplete(GWButtonEnable).setEase(LeanTweenType.easeOutQuad);
 			WinCheck=true;
 		}
 		// The clock freezes while paused, after a loss and after a win.
@@ -157,16 +157,16 @@ public class gameGUI : MonoBehaviour
 			gameover = true;
 			// Integer percent of the target, e.g. score 700 of 1000 gives 70 and picks
 			// GameOverDB1.
-			int percentage1 = ((ShapesManager.score*100) / targetScore);
-			print (" percentaage value" +percentage1);
-			if (percentage1 < 50)
+			int percentage = ((ShapesManager.score*100) / targetScore);
+			print (" percentaage value" +percentage);
+			if (percentage < 50)
 			{
 			LTDescr delayedMove = LeanTween.move(GameOverDB, new Vector3(0,-Screen.height/2,0), 1f).setDelay(1);
 				delayedMove.setOnComplete(GOButtonEnable).setEase(LeanTweenType.easeOutQuad);
-			}else if (percentage1 >= 50)
+			}else if (percentage >= 50)
 			{
-				LTDescr delayedMove3 = LeanTween.move(GameOverDB1, new Vector3(0,-Screen.height/2,0), 1f).setDelay(1);
-				delayedMove3.setOnComplete(GOButtonEnable).setEase(LeanTweenType.easeOutQuad);
+				LTDescr delayedMove = LeanTween.move(GameOverDB1, new Vector3(0,-Screen.height/2,0), 1f).setDelay(1);
+				delayedMove.setOnComplete(GOButtonEnable).setEase(LeanTweenType.easeOutQuad);
 			}
 			gameCheck = true;
 		}
