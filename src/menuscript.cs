@@ -40,45 +40,45 @@ public class menuscript : MonoBehaviour
 		ShareAnimate ();
 		MoreAnimate ();
 		RateAnimate ();
-		Mountain1Animate1 ();
-		Mountain1Animate2 ();
-		Mountain1Animate3 ();
+		Mountain1Animate ();
+		Mountain2Animate ();
+		Mountain3Animate ();
 		unity.ShowAd (string.Empty);
 	}
 
 
 	//	Mountain 1st Animation
-	void Mountain1Animate1()
+	void Mountain1Animate()
 	{
 		LTDescr delayedMove = LeanTween.move(Mountain1, new Vector3(0f, 0f, Screen.height * 0.05f),3f);
-		delayedMove.setOnComplete(Mountain1Animation1).setEase(LeanTweenType.easeOutQuad);
+		delayedMove.setOnComplete(Mountain1Animation).setEase(LeanTweenType.easeOutQuad);
 	}
-	void Mountain1Animation1()
+	void Mountain1Animation()
 	{
 		LTDescr delayedMove = LeanTween.move(Mountain1, new Vector3(0f, 0f, Screen.height * 0.00f),3f);
-		delayedMove.setOnComplete(Mountain1Animate1).setEase(LeanTweenType.easeOutQuad);
+		delayedMove.setOnComplete(Mountain1Animate).setEase(LeanTweenType.easeOutQuad);
 	}
 	
-	void Mountain1Animate2()
+	void Mountain2Animate()
 	{
 		LTDescr delayedMove = LeanTween.move(Mountain2, new Vector3(0f, 0f, Screen.height * 0.04f),3f);
-		delayedMove.setOnComplete(Mountain1Animation2).setEase(LeanTweenType.easeOutQuad);
+		delayedMove.setOnComplete(Mountain2Animation).setEase(LeanTweenType.easeOutQuad);
 	}
-	void Mountain1Animation2()
+	void Mountain2Animation()
 	{
 		LTDescr delayedMove = LeanTween.move(Mountain2, new Vector3(0f, 0f, Screen.height * 0.00f),3f);
-		delayedMove.setOnComplete(Mountain1Animate2).setEase(LeanTweenType.easeOutQuad);
+		delayedMove.setOnComplete(Mountain2Animate).setEase(LeanTweenType.easeOutQuad);
 	}
 	
-	void Mountain1Animate3()
+	void Mountain3Animate()
 	{
 		LTDescr delayedMove = LeanTween.move(Mountain3, new Vector3(0f, 0f, Screen.height * 0.03f),4f);
-		delayedMove.setOnComplete(Mountain1Animation3).setEase(LeanTweenType.easeOutQuad);
+		delayedMove.setOnComplete(Mountain3Animation).setEase(LeanTweenType.easeOutQuad);
 	}
-	void Mountain1Animation3()
+	void Mountain3Animation()
 	{
 		LTDescr delayedMove = LeanTween.move(Mountain3, new Vector3(0f, 0f, Screen.height * 0.00f),4f);
-		delayedMove.setOnComplete(Mountain1Animate3).setEase(LeanTweenType.easeOutQuad);
+		delayedMove.setOnComplete(Mountain3Animate).setEase(LeanTweenType.easeOutQuad);
 	}
 	
 	/// <summary>
