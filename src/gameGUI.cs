@@ -413,58 +413,56 @@ public class gameGUI : MonoBehaviour
 
 	void CreateRowColumn()
 	{
-		// This local hides the field; the board size comes from a random pick in 1..30, not from
-		// the level being played.
-		int LevelNumber=1;
-        LevelNumber = (int)Random.Range(1f, 30f);
+		// The board size comes from a random pick in 1..30, not from the level being played.
+        int randomLevel = (int)Random.Range(1f, 30f);
 		// Sizes repeat every ten values: ending in 1 gives 6 rows by 5 columns, ending in 0 gives
 		// 10 by 7.
-		if (LevelNumber == 1 || LevelNumber == 11 || LevelNumber == 21) 
+		if (randomLevel == 1 || randomLevel == 11 || randomLevel == 21) 
 		{
 			Constants.SetRow (6);
 			Constants.SetColumn (5);
 		}
-		else if (LevelNumber == 2 || LevelNumber == 12 || LevelNumber == 22) 
+		else if (randomLevel == 2 || randomLevel == 12 || randomLevel == 22) 
 		{
 			Constants.SetRow (6);
 			Constants.SetColumn (6);
 		}
-		else if (LevelNumber == 3 || LevelNumber == 13 || LevelNumber == 23) 
+		else if (randomLevel == 3 || randomLevel == 13 || randomLevel == 23) 
 		{
 			Constants.SetRow (7);
 			Constants.SetColumn (5);
 		}
-		else if (LevelNumber == 4 || LevelNumber == 14 || LevelNumber == 24) 
+		else if (randomLevel == 4 || randomLevel == 14 || randomLevel == 24) 
 		{
 			Constants.SetRow (7);
 			Constants.SetColumn (6);
 		}
-		else if (LevelNumber == 5 || LevelNumber == 15 || LevelNumber == 25) 
+		else if (randomLevel == 5 || randomLevel == 15 || randomLevel == 25) 
 		{
 			Constants.SetRow (7);
 			Constants.SetColumn (7);
 		}
-		else if (LevelNumber == 6 || LevelNumber == 16 || LevelNumber == 26) 
+		else if (randomLevel == 6 || randomLevel == 16 || randomLevel == 26) 
 		{
 			Constants.SetRow (8);
 			Constants.SetColumn (6);
 		}
-		else if (LevelNumber == 7 || LevelNumber == 17 || LevelNumber == 27) 
+		else if (randomLevel == 7 || randomLevel == 17 || randomLevel == 27) 
 		{
 			Constants.SetRow (8);
 			Constants.SetColumn (7);
 		}
-		else if (LevelNumber == 8 || LevelNumber == 18 || LevelNumber == 28) 
+		else if (randomLevel == 8 || randomLevel == 18 || randomLevel == 28) 
 		{
 			Constants.SetRow (9);
 			Constants.SetColumn (6);
 		}
-		else if (LevelNumber == 9 || LevelNumber == 19 || LevelNumber == 29) 
+		else if (randomLevel == 9 || randomLevel == 19 || randomLevel == 29) 
 		{
 			Constants.SetRow (9);
 			Constants.SetColumn (7);
 		}
-		else if (LevelNumber == 10 || LevelNumber == 20 || LevelNumber == 30) 
+		else if (randomLevel == 10 || randomLevel == 20 || randomLevel == 30) 
 		{
 			Constants.SetRow (10);
 			Constants.SetColumn (7);
